@@ -20,9 +20,9 @@ unsafe class CDotNetFormBKView : CUserCtrlView
         // A fresh default window class replaces the one MFC would choose.
         cs->lpszClass = AfxRegisterWndClass(0u, null, null, null);
         // Clears the WS_EX_CLIENTEDGE bit (0x200), so no sunken border is drawn.
-        cs->dwExStyle = cs->dwExStyle & -513;
+        cs->dwExStyle = cs->dwExStyle & ~0x200;
         // WS_CLIPSIBLINGS (0x04000000) keeps this view from painting over sibling windows.
-        cs->style = cs->style | 67108864;
+        cs->style = cs->style | 0x04000000;
         return base.PreCreateWindow(cs);
     }
 }

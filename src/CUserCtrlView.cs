@@ -16,8 +16,8 @@ unsafe class CUserCtrlView : CView
         // Same class and style setup as the derived form view: no client edge, and siblings are
         // clipped.
         cs->lpszClass = AfxRegisterWndClass(0u, null, null, null);
-        cs->dwExStyle = cs->dwExStyle & -513;
-        cs->style = cs->style | 67108864;
+        cs->dwExStyle = cs->dwExStyle & ~0x200;
+        cs->style = cs->style | 0x04000000;
         return base.PreCreateWindow(cs);
     }
 
