@@ -24,7 +24,7 @@ unsafe class CTzMfcDotNetPrimerDebugModule : CAtlExeModuleT
         }
         return hr;
     }
-    public virtual int GetClassObject(_GUID* rclsid, _GUID* riid, void** ppv)
+    public override int GetClassObject(_GUID* rclsid, _GUID* riid, void** ppv)
     {
         return base.GetClassObject(rclsid, riid, ppv);
     }
